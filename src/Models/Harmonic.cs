@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+
 namespace TrendDurationCalculator.Models
 {
     /// <summary>
@@ -53,6 +57,18 @@ namespace TrendDurationCalculator.Models
                 if (harmonicMin == value) return;
                 harmonicMin = value;
                 RaisePropertyChanged("HarmonicMin");
+            }
+        }
+
+        /// <summary>
+        /// The orders the view offers as start and stop, HarmonicMin to HarmonicMax.
+        /// </summary>
+        [XmlIgnore]
+        public List<int> HarmonicOrders
+        {
+            get
+            {
+                return Enumerable.Range(HarmonicMin, HarmonicMax - HarmonicMin + 1).ToList();
             }
         }
 
