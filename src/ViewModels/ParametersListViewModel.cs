@@ -178,9 +178,9 @@ namespace TrendDurationCalculator.ViewModels
 
                     if (h.OddOnly)
                     {
-                        // Integer division. For example, Start 1 and Stop 50 give 50 / 2 = 25
-                        // harmonics.
-                        int harmonicCount = (h.HarmonicStop - h.HarmonicStart + 1) / 2;
+                        // The odd orders up to Stop, less those below Start. For example, 1..50
+                        // and 1..49 give 25 harmonics, 2..50 gives 24 and 3..3 gives 1.
+                        int harmonicCount = (h.HarmonicStop + 1) / 2 - h.HarmonicStart / 2;
                         recordSampleSize += harmonicCount * h.MemorySize;
                     }
                     else
