@@ -160,6 +160,17 @@ namespace TrendDurationCalculator.ViewModels
             timer.Elapsed += CapacityView_TimerTick;
         }
 
+        /// <summary>
+        /// Besides the messenger registration that the base class drops, stops the clock and
+        /// the language hook.
+        /// </summary>
+        public override void Cleanup()
+        {
+            timer.Stop();
+            LocalizeDictionary.Instance.PropertyChanged -= Localization_PropertyChanged;
+            base.Cleanup();
+        }
+
         private void SetDevice(Device d)
         {
             // Only the first device selection switches on "now" mode; later selections keep the
@@ -212,8 +223,8 @@ namespace TrendDurationCalculator.ViewModels
             catch (System.ArgumentOutOfRangeException)
             {
                 endDateTime = System.DateTime.MaxValue;
-                // This fallback formats with the thread culture, not the chosen display culture.
-                this.EndDateTime = endDateTime.ToString("f");
+                // Formatted in the chosen display culture, like the line above.
+                this.EndDateTime = endDateTime.ToString("f", LocalizeDictionary.CurrentCulture);
             }
             string text;
             // Under a year the text shows days, hours and minutes; from a year on it shows years,

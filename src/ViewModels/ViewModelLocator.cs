@@ -108,6 +108,12 @@ namespace TrendDurationCalculator.ViewModels
         /// </summary>
         public static void Cleanup()
         {
+            // Only the view models that registered with the messenger or run a timer need it, and
+            // only those already created: asking for the others would create them.
+            if (SimpleIoc.Default.ContainsCreated<ParametersListViewModel>())
+                SimpleIoc.Default.GetInstance<ParametersListViewModel>().Cleanup();
+            if (SimpleIoc.Default.ContainsCreated<CapacityViewModel>())
+                SimpleIoc.Default.GetInstance<CapacityViewModel>().Cleanup();
         }
     }
 }
