@@ -15,7 +15,6 @@ namespace TrendDurationCalculator.Tests
     /// </summary>
     public abstract class WindowTest : IDisposable
     {
-        protected readonly ViewModelLocator Locator;
         protected readonly HeaderViewModel Header;
         protected readonly DevicesListViewModel Devices;
         protected readonly ParametersListViewModel Parameters;
@@ -26,12 +25,12 @@ namespace TrendDurationCalculator.Tests
             // SimpleIoc.Default keeps its view models from one test to the next; a fresh one
             // gives each test the view models of a new window.
             SimpleIoc.Default.Reset();
-            Locator = new ViewModelLocator();
-            Header = Locator.HeaderViewModel;
+            var locator = new ViewModelLocator();
+            Header = locator.HeaderViewModel;
             Header.LanguageEnSelected = true;
-            Devices = Locator.DeviceListViewModel;
-            Parameters = Locator.ParameterViewModel;
-            Capacity = Locator.CapacityViewModel;
+            Devices = locator.DeviceListViewModel;
+            Parameters = locator.ParameterViewModel;
+            Capacity = locator.CapacityViewModel;
             Devices.UserControlLoaded.Execute(null);
         }
 
