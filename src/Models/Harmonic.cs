@@ -74,7 +74,7 @@ namespace TrendDurationCalculator.Models
 
         /// <summary>
         /// The setters do not enforce Min ≤ Start ≤ Stop ≤ Max. The count in DurationCalcul takes
-        /// Stop - Start + 1 as is.
+        /// Start and Stop as they are.
         /// </summary>
         private int harmonicStop { get; set; }
         public int HarmonicStop
