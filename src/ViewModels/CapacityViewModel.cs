@@ -211,6 +211,9 @@ namespace TrendDurationCalculator.ViewModels
 
         private void UpdateCapacityView()
         {
+            // A language or start change before the first device has nothing to show yet.
+            if (Device == null) return;
+
             System.DateTime endDateTime;
 
             try

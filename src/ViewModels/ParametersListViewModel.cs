@@ -26,8 +26,8 @@ namespace TrendDurationCalculator.ViewModels
     public class ParametersListViewModel : ViewModelBase
     {
         /// <summary>
-        /// Null until the first SelectedDeviceMessage arrives. UnCheckAll and DurationCalcul
-        /// dereference it, so they must not run before a device has been selected.
+        /// Null until the first SelectedDeviceMessage arrives. Until then UnCheckAll has no locked
+        /// parameter to keep and DurationCalcul has no device to compute for.
         /// </summary>
         private Device Device;
         public ParameterAcquisitionPeriod ParameterAcquiringPeriod { get; set; }
@@ -156,7 +156,7 @@ namespace TrendDurationCalculator.ViewModels
             {
                 // The saved choice is cleared as well, so a later device switch cannot restore
                 // selections the user has just removed.
-                if (!Device.ParametersAlwaysCheckedList.Contains(p.Title))
+                if (Device == null || !Device.ParametersAlwaysCheckedList.Contains(p.Title))
                 {
                     p.IsChecked = false;
                     p.IsCheckedForOldDevice = false;
@@ -168,6 +168,8 @@ namespace TrendDurationCalculator.ViewModels
 
         public void DurationCalcul()
         {
+            if (Device == null) return;
+
             int recordSampleSize = 0;
 
             foreach (Parameter p in ParametersList.Where(o => o.IsChecked))

@@ -1,5 +1,7 @@
 using System;
+using GalaSoft.MvvmLight.Ioc;
 using TrendDurationCalculator.Models;
+using TrendDurationCalculator.ViewModels;
 using Xunit;
 
 namespace TrendDurationCalculator.Tests
@@ -109,6 +111,29 @@ namespace TrendDurationCalculator.Tests
             Assert.Equal(TimeSpan.FromSeconds((196 + 999 * 197) * 2), device.RecordingTimeSpan);
             Parameters.ParameterAcquiringPeriod.Unit = AcquisitionPeriodUnit.Minutes;
             Assert.Equal(TimeSpan.FromSeconds((196 + 999 * 197) * 120), device.RecordingTimeSpan);
+        }
+
+        [Fact]
+        public void ThePeriodTheButtonsAndTheLanguageWaitForTheFirstDevice()
+        {
+            // A new window whose device list has not loaded yet.
+            ViewModelLocator.Cleanup();
+            SimpleIoc.Default.Reset();
+            var locator = new ViewModelLocator();
+            var header = locator.HeaderViewModel;
+            var parameters = locator.ParameterViewModel;
+            var capacity = locator.CapacityViewModel;
+
+            parameters.ParameterAcquiringPeriod.Value = 2;
+            parameters.SelectAllCommand.Execute(null);
+            parameters.UnselectAllCommand.Execute(null);
+            header.LanguageFrSelected = true;
+            header.LanguageEnSelected = true;
+
+            // The duration of Recorder A with every parameter (see above), at 2 s.
+            locator.DeviceListViewModel.UserControlLoaded.Execute(null);
+            Assert.Equal(TimeSpan.FromSeconds((147 + 999 * 147) * 2), locator.DeviceListViewModel.DevicesList[0].RecordingTimeSpan);
+            Assert.Equal("3 days, 9 hours, 40 minutes", capacity.RecordingDurationDateTime);
         }
     }
 }
