@@ -177,9 +177,11 @@ namespace TrendDurationCalculator.ViewModels
             // user's choice.
             if (Device == null)
                 DateTimeNowChecked = true;
+            else
+                Device.PropertyChanged -= CapacityView_PropertyChanged;
             Device = d;
-            // Subscribes to the new device so RecordingTimeSpan changes recompute the view;
-            // earlier devices stay subscribed.
+            // Subscribes to the new device so RecordingTimeSpan changes recompute the view; the
+            // previous device was unsubscribed above, so a device selected again is not doubled.
             Device.PropertyChanged += CapacityView_PropertyChanged;
             UpdateCapacityView();
             TrendRecordingDurationAvert = Device.DisplayTrendAvert;
