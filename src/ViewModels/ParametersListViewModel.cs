@@ -54,7 +54,7 @@ namespace TrendDurationCalculator.ViewModels
             ParameterAcquiringPeriod = new ParameterAcquisitionPeriod();
 
             // A change of acquisition period recomputes the duration.
-            ParameterAcquiringPeriod.PropertyChanged += Device_PropertyChanged;
+            ParameterAcquiringPeriod.PropertyChanged += Parameter_PropertyChanged;
         }
 
         private void SetDevice(Device d)
@@ -90,7 +90,7 @@ namespace TrendDurationCalculator.ViewModels
                     p.IsCheckedForOldDevice = true;
                     // Handlers are attached only on the first device. Attaching them on every
                     // device message would stack subscriptions and repeat each recalculation.
-                    p.PropertyChanged += Device_PropertyChanged;
+                    p.PropertyChanged += Parameter_PropertyChanged;
                 }
 
                 if (Device.ParametersAlwaysCheckedList.Contains(p.Title))
@@ -123,7 +123,7 @@ namespace TrendDurationCalculator.ViewModels
             DurationCalcul();
         }
 
-        private void Device_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void Parameter_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             DurationCalcul();
         }
