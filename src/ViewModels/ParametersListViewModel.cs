@@ -66,8 +66,7 @@ namespace TrendDurationCalculator.ViewModels
 
             // Titles and sizes are first reset to the defaults, so an override from the previously
             // selected device does not carry over to one that lacks it.
-            foreach (Parameter p in new ObservableCollection<Parameter>(
-                Tools.Tools.GenericDeSerializeList<Parameter>("TrendDurationCalculator.Resources.Parameters.xml")))
+            foreach (Parameter p in Tools.Tools.GenericDeSerializeList<Parameter>("TrendDurationCalculator.Resources.Parameters.xml"))
             {
                 ParametersList[p.Id].Title = p.Title;
                 ParametersList[p.Id].MemorySize = p.MemorySize;
@@ -211,9 +210,9 @@ namespace TrendDurationCalculator.ViewModels
                 // 32767 / 200 = 163.
                 var page1 = (32767 - Device.RecordHeader) / recordSampleSize;
                 var pageN = 32767 / recordSampleSize;
-                // The long casts keep the page product from overflowing int. With 1000 pages: 163
+                // The long cast keeps the page product from overflowing int. With 1000 pages: 163
                 // + 999 * 163 = 163000 samples.
-                var samples = page1 + (long)(Device.MemoryPageCapacity - 1) * (long)pageN;
+                var samples = page1 + (long)(Device.MemoryPageCapacity - 1) * pageN;
 
                 // The period is in seconds. For example, 163000 samples at 1 s give 1 day 21 h 16
                 // min 40 s.
